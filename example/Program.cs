@@ -1,11 +1,10 @@
-// Runs a race as the engine would: loads the scene, runs frames and sends the clicks, presses
-// and triggers; one line for each result.
+// Runs a race as the engine would, sending the clicks, presses and triggers; a line for each result.
 using UnityEngine;
 using static GameScene;
 using static System.Console;
 
 PlayerPrefs.SetInt ("SelectedIndex", 2);
-GameManager.GameType = "TimeTrial";
+GameManager.GameType = "Career";
 var s = Load ();
 var meter = s.Meter;
 var enemy = s.EnemyMeter;
@@ -16,7 +15,6 @@ var pickup = s.Pickups[0].GetComponent<CollectNos> ();
 Engine.Run (0.2f);
 Write ($"gas pedal: start rev to fill {meter.GasFill.fillAmount:0.000}, ");
 Engine.Run (0.5f);
-Write ($"back to {meter.GasFill.fillAmount:0.000}; ");
 Press (s.GasButton, true);
 Engine.Run (1f);
 Write ($"held 1 s: needle {meter.RPMNeedleRotation:0.0}, fill {meter.GasFill.fillAmount:0.000}, CarStart {Playing (s.PlayerCar, "CarStart")} at {carStart.speed}; ");
@@ -25,7 +23,8 @@ Engine.Run (2f);
 WriteLine ($"released: fill {meter.GasFill.fillAmount:0.000}, CarStart from {carStart.normalizedTime} at {carStart.speed}");
 
 Click (s.ShiftButton);
-Write ($"shift before the start: gear {shift.currentGear}; ");
+Click (s.NosButton);
+Write ($"before the start: gear {shift.currentGear}, NosStarted {s.Car.NosStarted}; ");
 Click (s.StartButton);
 WriteLine ($"start: car move {s.Car.move}, opponent launched {enemy.launched} in gear {enemy.currentGear}, timer {s.Timer.start}");
 Press (s.GasButton, true);
@@ -57,7 +56,10 @@ Write ($"then changing {enemy.changingGear}, needle {enemy.RPMNeedleRotation:0.0
 Engine.Run (0.5f);
 WriteLine ($"race ended: needle {enemy.RPMNeedleRotation:0.0}");
 s.Timer.SendMessage ("StopTimer");
-WriteLine ($"timer stopped at {s.Timer.myTimerLabel.text}: best {PlayerPrefs.GetInt ("MissionTime")} ms for {GameManager.GameType}");
+Write ($"timer stopped at {s.Timer.myTimerLabel.text}: best kept for Career {PlayerPrefs.HasKey ("MissionTime")}; ");
+GameManager.GameType = "TimeTrial";
+s.Timer.SendMessage ("StopTimer");
+WriteLine ($"for TimeTrial {PlayerPrefs.GetInt ("MissionTime")} ms");
 
 Trigger (s.Pickups[0], s.PlayerCar.GetComponent<Collider> ());
 Write ($"pickup: NosStarted {s.Car.NosStarted}, camera Boost {Playing (s.MainCamera, "Boost")}, effect {pickup.myEffect.activeSelf}, collider {pickup.collider.enabled}; ");
@@ -72,9 +74,12 @@ Engine.Clear ();
 s = Load ();
 Engine.Frame (0.02f);
 WriteLine ($"restart: {GameManager.SelectedLanguage} {GameManager.LangID}, Spanish checked {s.Languages[1].myToggle.isChecked}, English {s.Languages[0].myToggle.isChecked}");
+s.CopIntro.SetActive (true);
+Write ($"cop intro: CopIntro playing {Playing (s.CopIntro, "CopIntro")}; ");
+s.CopIntro.SetActive (false);
 GameManager.isCop = true;
 s.CopIntro.SetActive (true);
-WriteLine ($"cop intro: CopIntro playing {Playing (s.CopIntro, "CopIntro")}");
+WriteLine ($"in cop mode {Playing (s.CopIntro, "CopIntro")}");
 
 Write ($"quality: {QualitySettings.currentLevel}");
 foreach (var button in new[] { s.HighButton, s.MediumButton, s.LowButton }) {

@@ -34,7 +34,7 @@ namespace UnityEngine {
 			if (activeSelf && !Engine.loading) Engine.Wake (c);
 			return c;
 		}
-		public T GetComponent<T> () where T : Component => components.OfType<T> ().FirstOrDefault ();
+		public T GetComponent<T> () => components.OfType<T> ().FirstOrDefault ();
 		public void SetActive (bool value) {
 			if (value == activeSelf) return;
 			activeSelf = value;
@@ -54,7 +54,7 @@ namespace UnityEngine {
 		public Transform transform => gameObject.transform;
 		public string tag => gameObject.tag;
 		public Collider collider => GetComponent<Collider> ();
-		public T GetComponent<T> () where T : Component => gameObject.GetComponent<T> ();
+		public T GetComponent<T> () => gameObject.GetComponent<T> ();
 		public void SendMessage (string methodName, object value = null) => gameObject.SendMessage (methodName, value);
 		// Calls the named method, whatever its access, with no argument or one; false where there is none.
 		internal bool Call (string methodName, object value = null) {
@@ -158,7 +158,7 @@ namespace UnityEngine {
 		internal static bool loading;
 		static List<(MonoBehaviour owner, IEnumerator routine, float until)> routines = new ();
 
-		// Loads a scene: build makes its objects and sets their inspector values, then Awake and OnEnable run.
+		// Loads a scene: build makes the objects and sets their inspector values; then Awake and OnEnable.
 		public static void Load (Action build) {
 			loading = true;
 			build ();
@@ -176,7 +176,7 @@ namespace UnityEngine {
 			if (routine.MoveNext ()) routines.Add ((owner, routine, Time.time + (routine.Current is WaitForSeconds w ? w.seconds : 0)));
 		}
 
-		// One frame of the engine's loop: Start, FixedUpdate, Update, then the coroutines whose wait is over.
+		// One frame: Start, FixedUpdate, Update, then the coroutines whose wait is over.
 		public static void Frame (float seconds) {
 			if (!Application.isPlaying) return;
 			Time.deltaTime = seconds;
@@ -194,7 +194,7 @@ namespace UnityEngine {
 			for (float t = 0; t < seconds - 0.0001f; t += frame) Frame (frame);
 		}
 
-		// Empties the scene and its clock, as before a new run.
+		// Empties the scene and its clock.
 		public static void Clear () {
 			objects.Clear ();
 			routines.Clear ();

@@ -13,10 +13,9 @@ public class JobTests {
 		Console.SetOut (log);
 		Engine.Clear ();
 		PlayerPrefs.DeleteAll ();
-		GameManager.SelectedLanguage = null;
+		GameManager.SelectedLanguage = GameManager.GameType = null;
 		GameManager.LangID = 0;
 		GameManager.isCop = false;
-		GameManager.GameType = null;
 	}
 
 	static GameScene Started (GameScene s = null) {
