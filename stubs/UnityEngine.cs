@@ -186,7 +186,7 @@ namespace UnityEngine {
 				foreach (var b in live.Where (b => !b.destroyed && b.gameObject.activeSelf && b.enabled))
 					if (message != "Start" || !b.started) { b.started = true; b.Call (message); }
 			var due = routines.FindAll (r => r.until <= Time.time + 0.0001f);
-			routines = routines.Except (due).ToList ();
+			routines.RemoveAll (due.Contains);
 			foreach (var r in due) if (!r.owner.destroyed && r.owner.gameObject.activeSelf) Step (r.owner, r.routine);
 		}
 
