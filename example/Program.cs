@@ -13,7 +13,7 @@ var carStart = s.PlayerCar.GetComponent<Animation> ()["CarStart"];
 var pickup = s.Pickups[0].GetComponent<CollectNos> ();
 
 Engine.Run (0.2f);
-Write ($"gas pedal: start rev to fill {meter.GasFill.fillAmount:0.000}, ");
+Write ($"gas pedal: start rev to fill {meter.GasFill.fillAmount:0.000}; ");
 Engine.Run (0.5f);
 Press (s.GasButton, true);
 Engine.Run (1f);
