@@ -22,7 +22,7 @@ public class EnemyMeterScript : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		Enemy = Enemy = GameObject.FindWithTag ("Enemy").GetComponent<FF_DragAIController> ();
+		Enemy = GameObject.FindWithTag ("Enemy").GetComponent<FF_DragAIController> ();
 
 
 	}
