@@ -10,7 +10,7 @@ public class NosManager : MonoBehaviour {
 	public void ResetAll () {
 		// Every entry must carry a CollectNos component; a null slot or missing component throws
 		// and stops the remaining resets.
-		foreach (GameObject nosnos in nosChilds)
-			nosnos.GetComponent<CollectNos>().ResetMe();
+		foreach (GameObject nosChild in nosChilds)
+			nosChild.GetComponent<CollectNos>().ResetMe();
 	}
 }
