@@ -28,14 +28,14 @@ public class RaceTimer : MonoBehaviour {
 			    // Measured from StartNow; calling StartNow again restarts from zero.
 			    timecount = Time.time-starttime;
 			
-		    	int fMinutes = (int)Mathf.Floor ((timecount) / 60);
-				int iSeconds = (int)((timecount) % 60);
+		    	int iMinutes = (int)Mathf.Floor (timecount / 60);
+				int iSeconds = (int)(timecount % 60);
 				// Tenths of a second, shown as two digits: 75.37 s gives 01:15:03.
 				int iFraction = (int)((timecount*10) % 10);
 				
 				// Whole milliseconds for saving, e.g. 75.37 s becomes 75370.
 				TimeMiliSec = (int)(timecount * 1000);
-		    	timeCounter = string.Format ("{0:00}:{1:00}:{2:00}", fMinutes, iSeconds, iFraction);     
+		    	timeCounter = string.Format ("{0:00}:{1:00}:{2:00}", iMinutes, iSeconds, iFraction);     
 		    	myTimerLabel.text = timeCounter;
 		    }
 	}
