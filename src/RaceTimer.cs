@@ -48,9 +48,7 @@ public class RaceTimer : MonoBehaviour {
 				// Lower is better: the stored time is replaced only by a faster one, and the key
 				// is shared by all three modes.
 				if(PlayerPrefs.HasKey("MissionTime")){
-				int MissionTime;
-				MissionTime = PlayerPrefs.GetInt("MissionTime");
-					if(TimeMiliSec < MissionTime)
+					if(TimeMiliSec < PlayerPrefs.GetInt("MissionTime"))
 						PlayerPrefs.SetInt("MissionTime",TimeMiliSec);
 				}
 				else
