@@ -25,9 +25,6 @@ public class GasPedal : MonoBehaviour {
 			myMeter.padelShift = true;
 			myMeter.isAccel = true;
 			Player.Anim.GetComponent<Animation>()["CarStart"].speed = 3;
-			// Restarts the CarStart clip at its current time, so the press reverses smoothly from
-			// where it was.
-			Player.Anim.GetComponent<Animation>()["CarStart"].normalizedTime=Player.Anim.GetComponent<Animation>()["CarStart"].normalizedTime;
 			Player.Anim.GetComponent<Animation> ().Play ("CarStart");
 		} else {
 			myMeter.isTriggered = false;
