@@ -3,7 +3,7 @@ using UnityEngine;
 public class GearEffect : MonoBehaviour {
 
 	public Transform CamTarget;
-	int currentgear;
+	int currentGear;
 	int maxGear = 4;
 	public float speed = 0.8f;
 	public string[] anims;
@@ -21,13 +21,13 @@ public class GearEffect : MonoBehaviour {
 
 		// Plays the camera effect only for shifts that FF_ShiftGear would also accept, up to four
 		// times.
-		if (Player.move  && !this.gameObject.GetComponent<FF_ShiftGear>().Notclicable && currentgear < maxGear) {
+		if (Player.move  && !this.gameObject.GetComponent<FF_ShiftGear>().Notclicable && currentGear < maxGear) {
 
 			// Layer 1 lets the effect play over the camera's base animation.
 			CamTarget.GetComponent<Animation> () [anims [0]].layer = 1;
 			CamTarget.GetComponent<Animation> () [anims [0]].speed = speed;	
 			CamTarget.GetComponent<Animation> ().Play (anims [0]);
-			currentgear++;
+			currentGear++;
 
 		}
 	
